@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MantoJeep : MonoBehaviour {
+
+	void Start () {
+	}
+
+	void Update () {
+	
+	}
+}
