@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WeaponSelectionScript : MonoBehaviour
+{
+    public enum WeaponType { M16 }
+}
