@@ -10,6 +10,10 @@ public static class Scenes
     public static readonly Dictionary<string, Action> builders = new Dictionary<string, Action> {
         { "Loading", Loading }, { "MainMenu", MainMenu }, { "Level1", Level1 }, { "Police", Police } };
 
+    // How far ahead of the camera the 3D HUD stands: near in Level1, in front of the ground; far in Police,
+    // where the begin button's punch is 0.5 wide.
+    static float hud;
+
     // Every object a builder made, by name, for the host and the tests.
     public static readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject>();
 
@@ -60,6 +64,7 @@ public static class Scenes
 
     public static void Level1()
     {
+        hud = 1;
         Box(Make("Dirt", null, new Vector3(0, -0.5f, 0), "Dirt"), new Vector3(400, 1, 400));
         GameObject rig = Make("Player", null, new Vector3(0, 1, 0));
         GameObject cam = Make("PlayerCamera", rig, Vector3.zero, "MainCamera");
@@ -100,35 +105,35 @@ public static class Scenes
             detonator.SetActive(false);
         }
         Make("Timer", null, Vector3.zero).AddComponent<Timer>();
-        Make("bar", cam, At(400, 460, 1));
-        Make("LeftScratch", cam, At(100, 240, 1));
-        Make("RightScratch", cam, At(700, 240, 1));
-        Make("HeadshotText", cam, At(400, 300, 1)).AddComponent<MeshRenderer>();
-        Text("ObjectiveText", cam, At(400, 440, 1));
-        Text("Text_Kill", cam, At(700, 440, 1));
-        Text("Text_Time", cam, At(550, 440, 1));
+        Make("bar", cam, At(400, 460, hud));
+        Make("LeftScratch", cam, At(100, 240, hud));
+        Make("RightScratch", cam, At(700, 240, hud));
+        Make("HeadshotText", cam, At(400, 300, hud)).AddComponent<MeshRenderer>();
+        Text("ObjectiveText", cam, At(400, 440, hud));
+        Text("Text_Kill", cam, At(700, 440, hud));
+        Text("Text_Time", cam, At(550, 440, hud));
         Button("PauseButton", cam, 40, 440);
 
         var pause = Make("GamePauseDialog", cam, Vector3.zero).AddComponent<GamePauseDialog>();
         pause.pause_resume_button = Button("pause_resume_button", pause.gameObject, 400, 260);
         pause.pause_restart_button = Button("pause_restart_button", pause.gameObject, 400, 200);
         pause.pause_quit_button = Button("pause_quit_button", pause.gameObject, 400, 140);
-        Text("pause_objective_text", pause.gameObject, At(400, 380, 1));
-        Text("Text_Level", pause.gameObject, At(300, 330, 1));
-        Text("Text_Score", pause.gameObject, At(500, 330, 1));
+        Text("pause_objective_text", pause.gameObject, At(400, 380, hud));
+        Text("Text_Level", pause.gameObject, At(300, 330, hud));
+        Text("Text_Score", pause.gameObject, At(500, 330, hud));
 
         var over = Make("GameOverDialog", cam, Vector3.zero).AddComponent<GameOverDialog>();
-        Text("over_objective_text", over.gameObject, At(400, 380, 1));
-        Text("over_reward_text", over.gameObject, At(400, 330, 1));
-        Text("over_total_text", over.gameObject, At(400, 280, 1));
+        Text("over_objective_text", over.gameObject, At(400, 380, hud));
+        Text("over_reward_text", over.gameObject, At(400, 330, hud));
+        Text("over_total_text", over.gameObject, At(400, 280, hud));
         over.nextButton = Button("next_button", over.gameObject, 500, 150);
         over.restartButton = Button("over_restart_button", over.gameObject, 300, 150);
 
         GameObject objective = Make("ObjectiveDialog", cam, Vector3.zero, "GameObjectiveDialog");
-        Text("objective_title", objective, At(400, 400, 1)).text = "Objective";
+        Text("objective_title", objective, At(400, 400, hud)).text = "Objective";
         Button("objective_begin_button", objective, 400, 150);
-        Text("objective_dialog_text", objective, At(400, 330, 1));
-        Text("objective_dialog_reward", objective, At(400, 280, 1));
+        Text("objective_dialog_text", objective, At(400, 330, hud));
+        Text("objective_dialog_reward", objective, At(400, 280, hud));
 
         string[] enemies = { "Enemy1", "Enemy2", "Enemy3", "Enemy4", "Enemy5" };
         for (int i = 0; i < enemies.Length; i++)
@@ -153,27 +158,28 @@ public static class Scenes
 
     public static void Police()
     {
+        hud = 10;
         GameObject cam = Make("MainCamera", null, new Vector3(0, 0, -10), "MainCamera");
         cam.AddComponent<Camera>();
         var gui = Make("GUIControl", null, Vector3.zero).AddComponent<GUIcontrol>();
         Button("PauseButton", cam, 40, 440);
-        Text("ObjectiveTextOnBar", cam, At(400, 460, 1));
+        Text("ObjectiveTextOnBar", cam, At(400, 460, hud));
         gui.gamePauseDialog = Make("PauseDialog", cam, Vector3.zero);
         Button("pause_resume_button", gui.gamePauseDialog, 400, 260);
         Button("pause_restart_button", gui.gamePauseDialog, 400, 200);
         Button("pause_quit_button", gui.gamePauseDialog, 400, 140);
-        Text("pause_objective_text", gui.gamePauseDialog, At(400, 380, 1));
+        Text("pause_objective_text", gui.gamePauseDialog, At(400, 380, hud));
         gui.gameObjectiveDialog = Make("ObjectiveDialog", cam, Vector3.zero);
         Button("begin_button", gui.gameObjectiveDialog, 400, 150);
-        Text("objective_text", gui.gameObjectiveDialog, At(400, 330, 1));
-        Text("text_reward", gui.gameObjectiveDialog, At(400, 280, 1));
-        gui.policeManObjectiveDialog = Make("PoliceManObjective", cam, At(400, 400, 1) + new Vector3(20, 0, 0));
+        Text("objective_text", gui.gameObjectiveDialog, At(400, 330, hud));
+        Text("text_reward", gui.gameObjectiveDialog, At(400, 280, hud));
+        gui.policeManObjectiveDialog = Make("PoliceManObjective", cam, At(400, 400, hud) + new Vector3(20, 0, 0));
         Text("police_objective_text", gui.policeManObjectiveDialog, Vector3.zero);
-        gui.policeJeepObjectiveDialog = Make("PoliceJeepObjective", cam, At(400, 400, 1) + new Vector3(20, 0, 0));
+        gui.policeJeepObjectiveDialog = Make("PoliceJeepObjective", cam, At(400, 400, hud) + new Vector3(20, 0, 0));
         gui.healthDemageEffect = Make("DamageEffect", cam, new Vector3(0, 0, 1));
         gui.scopeChild = Make("ScopeChild", cam, new Vector3(0, 0, 1));
         gui.LoadingBackground = Make("LoadingBackground", cam, new Vector3(0, 0, 1));
-        gui.HeahShotText = Make("HeadshotText", cam, At(400, 300, 1));
+        gui.HeahShotText = Make("HeadshotText", cam, At(400, 300, hud));
         gui.HeahShotText.AddComponent<MeshRenderer>();
 
         // The controls lie in the plane 10 ahead of the camera, the joystick's knob at rest in the middle.
@@ -233,10 +239,10 @@ public static class Scenes
         return Make(name, parent, localPosition).AddComponent<TextMesh>();
     }
 
-    // A 3D button seen at that screen point, 1 ahead of the camera that is its parent's frame.
+    // A 3D button seen at that screen point, the HUD's distance ahead of the camera that is its parent's frame.
     static DialogButton Button(string name, GameObject parent, float x, float y)
     {
-        return Button(name, parent, At(x, y, 1), 0.12f);
+        return Button(name, parent, At(x, y, hud), 0.12f * hud);
     }
 
     static DialogButton Button(string name, GameObject parent, Vector3 localPosition, float size)

@@ -542,6 +542,7 @@ public class FPS : MonoBehaviour {
     {
         if (GameConstants.isGamePaused)
         {
+            Time.timeScale = 1.0f;
             PlayButtonSound();
             GameConstants.isGamePaused = false;
             gamePauseDialog.Hide();

@@ -78,7 +78,7 @@ public class GUIcontrol : MonoBehaviour
     private void Start()
 	{
         lightPole = GameObject.FindGameObjectsWithTag("LightPole");
-        for (int i = 0; i < lightPole.Length-1; i++)
+        for (int i = 0; i < lightPole.Length; i++)
         {
             cb = lightPole[i].AddComponent("BoxCollider") as BoxCollider;
             cb.size = new Vector3(cb.size.x, cb.size.y, 0.2414495f);

@@ -47,6 +47,8 @@ public class JoyStickCharacter : MonoBehaviour {
 		moveJoystick= moveJoystickObject.GetComponent<JoyStick>();
 					
 		character = GetComponent<CharacterController>();
+		jumpButton = GameObject.Find("JumpButton").GetComponent<DialogButton>();
+		jumpButton.TouchDown_Click_Event += JumbButton_OnClick;
 	}
 	
 	 public void JumbButton_OnClick(GameObject sender)
