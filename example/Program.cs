@@ -14,6 +14,7 @@
 // The end of input quits the game.
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -24,10 +25,21 @@ public static class Program
     public static void Main(string[] args)
     {
         if (args.Length > 1) GameConstants.SelectedWeaponName = args[1];
-        Scenes.Start(args.Length > 0 ? args[0] : "Loading");
+        Start(args.Length > 0 ? args[0] : "Loading");
+        Play(Console.In);
+        Application.Quit();
+    }
+
+    public static void Start(string scene)
+    {
+        Scenes.Start(scene);
         Step();
+    }
+
+    public static void Play(TextReader input)
+    {
         string line;
-        while ((line = Console.ReadLine()) != null)
+        while ((line = input.ReadLine()) != null)
         {
             string[] word = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (word.Length == 0) continue;
@@ -40,7 +52,6 @@ public static class Program
             else if (word[0] == "show") Show(word.Length > 1 ? GameObject.Find(word[1]) : null);
             else Console.WriteLine("unknown command: " + line);
         }
-        Application.Quit();
     }
 
     static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }

@@ -99,11 +99,7 @@ public static class Scenes
         named["BulletCamera"].SetActive(false);
         fps.prefab_bullet.SetActive(false);
         fps.Detonators = new[] { Make("BarrelDetonator", null, Vector3.zero), Make("JetDetonator", null, Vector3.zero) };
-        foreach (GameObject detonator in fps.Detonators)
-        {
-            detonator.AddComponent<DetonatorForce>();
-            detonator.SetActive(false);
-        }
+        foreach (GameObject detonator in fps.Detonators) detonator.AddComponent<DetonatorForce>();
         Make("Timer", null, Vector3.zero).AddComponent<Timer>();
         Make("bar", cam, At(400, 460, hud));
         Make("LeftScratch", cam, At(100, 240, hud));
@@ -190,7 +186,7 @@ public static class Scenes
         Button("JumpButton", controls, At(720, 80, 10) - new Vector3(0, 0, 10), 1.2f);
 
         Box(Make("Ground", null, new Vector3(1000, -0.5f, 0), "Ground"), new Vector3(200, 1, 400));
-        Box(Make("Hurdle", null, new Vector3(995, 2, 5), "Hurdle"), new Vector3(20, 4, 1));
+        Box(Make("Hurdle", null, new Vector3(995, 2, 12), "Hurdle"), new Vector3(20, 4, 1));
         for (int i = 0; i < 3; i++) Make("LightPole" + (i + 1), null, new Vector3(990 + i * 10, 0, 20 + i * 20), "LightPole");
         gui.PoliceMan = Make("PoliceMan", null, new Vector3(1000, 1, 0), "PoliceMan");
         gui.PoliceMan.AddComponent<Swat>();
