@@ -10,7 +10,7 @@
 //   release X Y         it goes up at that point
 //   key NAME            a key (Space, Escape) is held for one frame and let go on the next
 //   send OBJECT METHOD  the game's own public call of that name on that object, as its callers make it
-//   show [OBJECT]       what the screen holds, or where that object is and how it is turned
+//   show [OBJECT]       what the screen holds, or where that object is, how turned and scaled
 // The end of input quits the game.
 using System;
 using System.Globalization;
@@ -82,7 +82,7 @@ public static class Program
     {
         if (only != null)
         {
-            Console.WriteLine(only.name + " at " + only.transform.position + " turned " + only.transform.localEulerAngles);
+            Console.WriteLine(only.name + " at " + only.transform.position + " turned " + only.transform.localEulerAngles + " scaled " + only.transform.localScale);
             return;
         }
         Console.WriteLine("scene: " + Application.loadedLevelName);

@@ -15,8 +15,8 @@ namespace UnityEngine
     {
         public bool enabled = true;
         Material own;
-        public Material material { get { return own ?? (own = new Material()); } set { own = value; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
+        public Material material { get { return own ?? (own = new Material()); } }
+        public Material sharedMaterial { get { return material; } }
         public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 
         internal override Component Copy(GameObject to)
@@ -112,7 +112,6 @@ namespace UnityEngine
         public AnimationClip clip;
 
         public AnimationState this[string name] { get { AnimationState s; return states.TryGetValue(name, out s) ? s : null; } }
-        public bool isPlaying { get { return playing != null; } }
         public bool IsPlaying(string name) { return playing != null && playing.name == name; }
 
         public void AddClip(AnimationClip clip, string newName)

@@ -32,6 +32,12 @@ public abstract class GameTest
     protected static Enemy Enemy(int number) { return Named("Enemy" + number).GetComponent<Enemy>(); }
     protected static string[] Drawn() { return GUI.drawn.Select(d => d.Value.name).ToArray(); }
 
+    protected static void AssertWrongKillFailed()
+    {
+        Assert.Equal("Game Over", Application.loadedLevelName);
+        Assert.True(GameConstants.isWrongKilled);
+    }
+
     // Level1: the fire button, and a drag from the middle of the screen (5 pixels a degree).
     protected static void Fire() { Play("press 680 80", "release 680 80", "wait 0.3"); }
     protected static void Turn(int right, int up = 0) { Play("press 400 240", "drag " + (400 + right) + " " + (240 + up), "release 0 0"); }

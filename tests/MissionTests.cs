@@ -213,8 +213,7 @@ public class MissionTests : GameTest
         Assert.False(target.GetComponent<Animator>().enabled);
         Assert.False(target.rigidbody.isKinematic);
         Play("wait 1.3");
-        Assert.Equal("Game Over", Application.loadedLevelName);
-        Assert.True(GameConstants.isWrongKilled);
+        AssertWrongKillFailed();
     }
 
     [Fact]
@@ -228,8 +227,7 @@ public class MissionTests : GameTest
             Assert.Equal("3/5", Text("Text_Kill"));
             Fire();
             Play("wait 1.5");
-            Assert.Equal("Game Over", Application.loadedLevelName);
-            Assert.True(GameConstants.isWrongKilled);
+            AssertWrongKillFailed();
         }
         finally { LevelSelection.headshotKill[0] = 0; }
     }
@@ -245,8 +243,7 @@ public class MissionTests : GameTest
             Fire();
             Assert.Equal("Headshots in a row failed.", reason.text);
             Play("wait 1.5");
-            Assert.Equal("Game Over", Application.loadedLevelName);
-            Assert.True(GameConstants.isWrongKilled);
+            AssertWrongKillFailed();
         }
         finally { LevelSelection.headshotRowKill[0] = 0; }
     }
@@ -262,8 +259,7 @@ public class MissionTests : GameTest
         Assert.Equal(0.8f, Named("DamageEffect").renderer.material.color.a, 3);
         for (int i = 0; i < 9; i++) Fps.DoDamage();
         Play("wait 0.1");
-        Assert.Equal("Game Over", Application.loadedLevelName);
-        Assert.True(GameConstants.isWrongKilled);
+        AssertWrongKillFailed();
     }
 
     [Fact]
@@ -303,8 +299,7 @@ public class MissionTests : GameTest
         Fire();
         Assert.False(Named(person).GetComponent<Animator>().enabled);
         Play("wait 1.5");
-        Assert.Equal("Game Over", Application.loadedLevelName);
-        Assert.True(GameConstants.isWrongKilled);
+        AssertWrongKillFailed();
     }
 
     [Fact]
