@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Scenes
 {
-    public static readonly Dictionary<string, Action> builders = new Dictionary<string, Action> {
+    static readonly Dictionary<string, Action> builders = new Dictionary<string, Action> {
         { "Loading", Loading }, { "MainMenu", MainMenu }, { "Level1", Level1 }, { "Police", Police } };
 
     // How far ahead of the camera the 3D HUD stands: near in Level1, in front of the ground; far in Police,
