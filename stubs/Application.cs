@@ -10,9 +10,9 @@ using System.Reflection;
 namespace UnityEngine
 {
     public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
-    public enum ScreenOrientation { Portrait, Landscape }
+    public enum ScreenOrientation { Landscape }
     public enum KeyCode { Space, Escape }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public static class Application
     {

@@ -8,7 +8,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, easeInOutBack, easeOutQuad, easeInBack, easeInElastic }
+    public enum EaseType { easeInOutBack, easeOutQuad, easeInBack, easeInElastic }
 
     static System.Random shake = new System.Random(1);
     string method;
