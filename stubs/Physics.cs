@@ -95,11 +95,10 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool isKinematic;
-        public float mass = 1;
         public Vector3 velocity;
 
-        // A force applied over one physics step of 0.02 s.
-        public void AddForce(Vector3 force) { velocity += force / mass * 0.02f; }
+        // A force applied to a mass of 1 over one physics step of 0.02 s.
+        public void AddForce(Vector3 force) { velocity += force * 0.02f; }
     }
 
     public class Camera : Behaviour
