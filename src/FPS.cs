@@ -488,7 +488,7 @@ public class FPS : MonoBehaviour {
 		GameConstants.isGamePaused = true;
 		GameConstants.isFireEnabled = false;
 		GameConstants.isShowingObjective = true;
-		objectiveDialog = GameObject.FindGameObjectWithTag("GameObjectiveDialog");
+		objectiveDialog.SetActive(true);
         DialogButton dg = objectiveDialog.transform.GetChild(1).GetComponent<DialogButton>();
         dg.TouchDown_Click_Event += BeginButton_OnClick;
         iTween.PunchPosition(dg.gameObject, iTween.Hash("x", .5f, "time", 1, "delay", 0.4f, "looptype", "loop", "easetype", iTween.EaseType.easeOutQuad));

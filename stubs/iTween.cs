@@ -1,6 +1,6 @@
 // Stand-in for the iTween tweening plug-in: each call adds a tween to its target that runs on scaled time
-// from the next frame, after its delay, with a linear curve for every ease type. A call that repeats a
-// tween still on its target is dropped.
+// from the next frame, after its delay, with a linear curve for every ease type. A punch shakes along its
+// amount and dies away within its time. A call that repeats a tween still on its target is dropped.
 using System;
 using System.Collections;
 using System.Linq;
@@ -66,7 +66,7 @@ public class iTween : MonoBehaviour
         float p = time > 0 ? Mathf.Clamp01(elapsed / time) : 1;
         if (method == "MoveTo") Position = Vector3.Lerp(from, to, p);
         if (method == "ScaleTo") transform.localScale = Vector3.Lerp(from, to, p);
-        if (method == "PunchPosition") Position = from + to * Mathf.Sin(p * Mathf.PI);
+        if (method == "PunchPosition") Position = from + to * (Mathf.Sin(p * Mathf.PI * 4) * (float)Math.Exp(-8 * p));
         if (method == "ShakePosition") Position = from + Vector3.Scale(to, new Vector3(Jitter(), Jitter(), Jitter())) * (1 - p);
         if (method == "ValueTo") Target("onupdatetarget").SendMessage((string)args["onupdate"], from.x + (to.x - from.x) * p, SendMessageOptions.DontRequireReceiver);
         if (p < 1) return;

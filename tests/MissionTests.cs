@@ -322,13 +322,16 @@ public class MissionTests : GameTest
         GameConstants.totalKills = 7;
         Fps.SetTotalKills(0);
         Assert.Equal(7, PlayerPrefs.GetInt("totalkills"));
-        Named("ObjectiveDialog").SetActive(true);
+        Play("wait 1.1");
         Fps.showObjective();
-        Assert.True(GameConstants.isGamePaused);
         Assert.Equal("Kill 5 Terrorists", Text("objective_dialog_text"));
         Assert.Equal("500", Text("objective_dialog_reward"));
+        Play("wait 2");
+        Assert.Equal("2:29", Text("Text_Time"));
         Click(400, 150);
         Assert.False(GameConstants.isGamePaused);
+        Play("wait 2.1");
+        Assert.Equal("2:27", Text("Text_Time"));
         Assert.False(Named("ObjectiveDialog").activeSelf);
         Fire();
         Fps.nextMissionButton_OnClick(null);
