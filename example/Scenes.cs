@@ -178,12 +178,14 @@ public static class Scenes
         gui.HeahShotText = Make("HeadshotText", cam, At(400, 300, hud));
         gui.HeahShotText.AddComponent<MeshRenderer>();
 
-        // The controls lie in the plane 10 ahead of the camera, the joystick's knob at rest in the middle.
+        // The controls lie in the plane 10 ahead of the camera, the joystick's knob at rest in the middle,
+        // hidden until the begin button.
         gui.PoliceManControler = Make("PoliceManControler", null, Vector3.zero);
         GameObject controls = Make("Controls", gui.PoliceManControler, Vector3.zero);
         var knob = Make("Knob", Make("JoyStickBase", controls, Vector3.zero), Vector3.zero).AddComponent<JoyStick>();
         knob.cameraObject = cam;
         Button("JumpButton", controls, At(720, 80, 10) - new Vector3(0, 0, 10), 1.2f);
+        gui.PoliceManControler.SetActive(false);
 
         Box(Make("Ground", null, new Vector3(1000, -0.5f, 0), "Ground"), new Vector3(200, 1, 400));
         Box(Make("Hurdle", null, new Vector3(995, 2, 12), "Hurdle"), new Vector3(20, 4, 1));

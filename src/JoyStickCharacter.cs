@@ -47,7 +47,7 @@ public class JoyStickCharacter : MonoBehaviour {
 		moveJoystick= moveJoystickObject.GetComponent<JoyStick>();
 					
 		character = GetComponent<CharacterController>();
-		jumpButton = GameObject.Find("JumpButton").GetComponent<DialogButton>();
+		jumpButton = moveJoystickObject.transform.parent.parent.Find("JumpButton").GetComponent<DialogButton>();
 		jumpButton.TouchDown_Click_Event += JumbButton_OnClick;
 	}
 	

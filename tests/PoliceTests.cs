@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 // The police-man level: the begin button at 400 150, the pause button at 40 440, the jump button at
-// 720 80; any drag moves the joystick, whose knob rests at the middle of the screen.
+// 720 80; after begin, any drag moves the joystick, whose knob rests at the middle of the screen.
 public class PoliceTests : GameTest
 {
     [Fact]
@@ -44,6 +44,7 @@ public class PoliceTests : GameTest
     public void JoystickKnobFollowsTheDragWithinItsRadiusAndReturnsOnRelease()
     {
         Start("Police");
+        Click(400, 150);
         Transform knob = Named("Knob").transform;
         Play("press 400 240", "drag 400 300");
         Assert.Equal(1.44f, knob.position.y, 2);
@@ -58,6 +59,7 @@ public class PoliceTests : GameTest
     public void AJoystickHeldToOneAxisMovesAlongItOnly()
     {
         Start("Police");
+        Click(400, 150);
         Named("Knob").GetComponent<JoyStick>().isVertical = true;
         Play("press 400 240", "drag 460 300");
         Assert.Equal(0, Named("Knob").transform.localPosition.x);
@@ -68,8 +70,10 @@ public class PoliceTests : GameTest
     public void ThePoliceManRunsTurnsBacksJumpsAndSeesTheHurdle()
     {
         Start("Police");
-        Click(400, 150);
         Transform man = Named("PoliceMan").transform;
+        Play("press 400 240", "drag 400 340", "wait 1", "release 0 0");
+        Assert.Equal(new Vector3(1000, 1, 0), man.position);
+        Click(400, 150);
         var walker = man.GetComponent<JoyStickCharacter>();
         Animation model = Named("PoliceModel").animation;
         Assert.False(walker.CheckRaycasting());
@@ -95,6 +99,7 @@ public class PoliceTests : GameTest
     public void AGentlePushWalksAndTheJoystickAtRestIdles()
     {
         Start("Police");
+        Click(400, 150);
         Animation model = Named("PoliceModel").animation;
         Play("press 400 240", "drag 400 260", "wait 0.2");
         Assert.True(model.IsPlaying("Walk"));
