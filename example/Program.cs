@@ -11,6 +11,7 @@
 //   key NAME            a key (Space, Escape) is held for one frame and let go on the next
 //   send OBJECT METHOD  the game's own public call of that name on that object, as its callers make it
 //   show [OBJECT]       what the screen holds, or where that object is, how turned and scaled
+// send and show say so when no active object has that name.
 // The end of input quits the game.
 using System;
 using System.Globalization;
@@ -48,6 +49,7 @@ public static class Program
             else if (word[0] == "drag") Mouse(word, false, true, false);
             else if (word[0] == "release") Mouse(word, false, false, true);
             else if (word[0] == "key") Key((KeyCode)Enum.Parse(typeof(KeyCode), word[1]));
+            else if (word.Length > 1 && GameObject.Find(word[1]) == null && (word[0] == "send" || word[0] == "show")) Console.WriteLine("no object " + word[1] + " in the scene");
             else if (word[0] == "send") GameObject.Find(word[1]).SendMessage(word[2]);
             else if (word[0] == "show") Show(word.Length > 1 ? GameObject.Find(word[1]) : null);
             else Console.WriteLine("unknown command: " + line);

@@ -145,6 +145,8 @@ public static class Scenes
         Person("Civilian", "PersonCollider", -50);
         Person("PoliceMan", "PoliceMan", -65).AddComponent<Swat>();
         Box(Make("Barrel", null, Ahead(40, 25, 0.8f), "Barrel"), new Vector3(1, 1.6f, 1)).gameObject.AddComponent<OilTank>();
+        Box(Make("Barrel2", null, Ahead(-57.5f, 25, 0.8f), "Barrel"), new Vector3(1, 1.6f, 1)).gameObject.AddComponent<OilTank>();
+        Box(Make("Water", null, new Vector3(0, 0.05f, -16), "Water"), new Vector3(20, 0.1f, 28));
         GameObject jet = Make("Jet", null, Ahead(60, 25, 0), "vehicle");
         Box(Make("JetBody", jet, new Vector3(0, 1, 0), "Plane"), new Vector3(4, 2, 4)).gameObject.AddComponent<JetF16>();
 

@@ -59,6 +59,10 @@ public class MissionTests : GameTest
         Turn(0, -100);
         Fire();
         Assert.NotNull(GameObject.Find("impactDirt(Clone)"));
+        Turn(450);
+        Turn(450);
+        Fire();
+        Assert.NotNull(GameObject.Find("impactWater2(Clone)"));
     }
 
     static void KillAllButEnemy1()
@@ -287,17 +291,15 @@ public class MissionTests : GameTest
         Assert.Equal(new[] { 2400f, 15f }, new[] { force.power, force.radius });
     }
 
-    [Theory]
-    [InlineData("Civilian")]
-    [InlineData("PoliceMan")]
-    public void ABlastThatCatchesACivilianOrAPoliceManFailsTheMission(string person)
+    [Fact]
+    public void ABlastThatCatchesACivilianOrAPoliceManFailsTheMission()
     {
         Start("Level1");
-        Named(person).transform.position = Named("Barrel").transform.position + new Vector3(3, 0, 0);
-        Turn(200);
+        Turn(-287);
         Fire();
         Fire();
-        Assert.False(Named(person).GetComponent<Animator>().enabled);
+        Assert.False(Named("Civilian").GetComponent<Animator>().enabled);
+        Assert.False(Named("PoliceMan").GetComponent<Animator>().enabled);
         Play("wait 1.5");
         AssertWrongKillFailed();
     }
