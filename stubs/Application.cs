@@ -132,14 +132,23 @@ namespace UnityEngine
         public static Touch GetTouch(int index) { return touches[index]; }
     }
 
+    // The values are kept by Save in a file, one key=value a line, in the directory the program runs from,
+    // and read back from it the first time PlayerPrefs is used.
     public static class PlayerPrefs
     {
+        const string path = "PlayerPrefs.txt";
         public static SortedDictionary<string, int> saved = new SortedDictionary<string, int>();
+
+        static PlayerPrefs()
+        {
+            if (File.Exists(path))
+                foreach (string[] pair in File.ReadAllLines(path).Select(line => line.Split('='))) saved[pair[0]] = int.Parse(pair[1]);
+        }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return saved.ContainsKey(key) ? saved[key] : defaultValue; }
         public static void SetInt(string key, int value) { saved[key] = value; }
-        public static void Save() { }
+        public static void Save() { File.WriteAllLines(path, saved.Select(pair => pair.Key + "=" + pair.Value)); }
         public static void DeleteAll() { saved.Clear(); }
     }
 
