@@ -326,6 +326,7 @@ public class MissionTests : GameTest
         Assert.Equal(7, PlayerPrefs.GetInt("totalkills"));
         Play("wait 1.1");
         Fps.showObjective();
+        Assert.True(GameConstants.isGamePaused);
         Assert.Equal("Kill 5 Terrorists", Text("objective_dialog_text"));
         Assert.Equal("500", Text("objective_dialog_reward"));
         Play("wait 2");
