@@ -10,7 +10,8 @@
 //   release X Y         it goes up at that point
 //   key NAME            a key (Space, Escape) is held for one frame and let go on the next
 //   send OBJECT METHOD  the game's own public call of that name on that object, as its callers make it
-//   show [OBJECT]       what the screen holds, or where that object is, how turned and scaled
+//   show [OBJECT]       what the screen holds, or where that object is, how turned and scaled (and its
+//                       camera's field of view, the animation it plays)
 // send and show say so when no active object has that name.
 // The end of input quits the game.
 using System;
@@ -85,6 +86,10 @@ public static class Program
         if (only != null)
         {
             Console.WriteLine(only.name + " at " + only.transform.position + " turned " + only.transform.localEulerAngles + " scaled " + only.transform.localScale);
+            if (only.GetComponent<Camera>() != null) Console.WriteLine("  field of view " + only.GetComponent<Camera>().fieldOfView.ToString("0.00", CultureInfo.InvariantCulture));
+            if (only.animation != null)
+                foreach (AnimationState state in only.animation)
+                    if (only.animation.IsPlaying(state.name)) Console.WriteLine("  playing " + state.name);
             return;
         }
         Console.WriteLine("scene: " + Application.loadedLevelName);

@@ -1129,7 +1129,7 @@ public class FPS : MonoBehaviour {
         selectedCrosshair = crosshair2;
  iTween.ValueTo(gameObject, iTween.Hash("from", Camera.main.fieldOfView, "to", Camera.main.fieldOfView - 37, "time", 0.6, "onUpdate", "UpdateFieldOfView", "oncomplete", "ZoomInCompleteEvent2"));   
 	}
-    public void UpdateFieldOfView(int view)
+    public void UpdateFieldOfView(float view)
     {
         Camera.main.fieldOfView = view;
     }

@@ -127,7 +127,7 @@ public class JoyStickCharacter : MonoBehaviour {
 				CharacterToMove.animation.Play("Backward");
 		}
 			
-		if(Mathf.Abs(moveJoystick.GetPosition().y)>=0.4f){
+		if(moveJoystick.GetPosition().y>=0.4f){
 			CharacterToMove.animation["RunnAimed"].speed=1;
 			if((moveDirection.y<=0) && !CheckRaycasting())
 						CharacterToMove.animation.CrossFade("RunnAimed");

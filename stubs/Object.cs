@@ -151,8 +151,12 @@ namespace UnityEngine
                 if (m == null) continue;
                 received = true;
                 ParameterInfo[] p = m.GetParameters();
-                object arg = p.Length == 0 ? null : value == null || p[0].ParameterType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, p[0].ParameterType);
-                Application.Invoke(c, m, p.Length == 0 ? null : new[] { arg });
+                if (p.Length > 0 && value != null && !p[0].ParameterType.IsInstanceOfType(value))
+                {
+                    Debug.Log("Failed to call function " + methodName + " of class " + c.GetType().Name + ": it takes " + p[0].ParameterType.Name + ", not " + value.GetType().Name);
+                    continue;
+                }
+                Application.Invoke(c, m, p.Length == 0 ? null : new[] { value });
             }
             if (!received && options == SendMessageOptions.RequireReceiver) Debug.Log("SendMessage " + methodName + " has no receiver!");
         }

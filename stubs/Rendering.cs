@@ -2,6 +2,7 @@
 // TextMesh, Texture2D, GUI, AudioSource, ParticleSystem, Animator, Animation): nothing is drawn or
 // played; each keeps the state the scripts set and read, GUI.DrawTexture records what a frame drew and
 // Animation runs its clips' time and sends their events.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -105,7 +106,7 @@ namespace UnityEngine
         public AnimationClip clip;
     }
 
-    public class Animation : Behaviour
+    public class Animation : Behaviour, IEnumerable
     {
         Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         AnimationState playing;
@@ -113,6 +114,7 @@ namespace UnityEngine
 
         public AnimationState this[string name] { get { AnimationState s; return states.TryGetValue(name, out s) ? s : null; } }
         public bool IsPlaying(string name) { return playing != null && playing.name == name; }
+        public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
 
         public void AddClip(AnimationClip clip, string newName)
         {

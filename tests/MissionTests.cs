@@ -134,7 +134,9 @@ public class MissionTests : GameTest
         Start("Level1", "AWM");
         Assert.Contains("Zoom", Drawn());
         Click(50, 50);
-        Play("wait 1");
+        Play("wait 0.3");
+        Assert.InRange(Camera.main.fieldOfView, 24, 59);
+        Play("wait 0.7");
         Assert.True(Named("ScopeChild").activeSelf);
         Assert.False(Named("GunModel").activeSelf);
         Assert.Equal(23, Camera.main.fieldOfView);

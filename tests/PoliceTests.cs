@@ -87,7 +87,9 @@ public class PoliceTests : GameTest
         Play("drag 400 220", "wait 0.5");
         Assert.True(model.IsPlaying("Backward"));
         Assert.True(man.position.z < z);
-        Play("release 400 220");
+        Play("drag 400 140", "wait 1");
+        Assert.True(model.IsPlaying("Backward"));
+        Play("release 400 140");
         Click(720, 80);
         Play("wait 0.1");
         Assert.True(man.position.y > 1.5f);
