@@ -180,7 +180,7 @@ public class FPS : MonoBehaviour {
 
        
         GameConstants.totalKills = PlayerPrefs.GetInt("totalkills");
-		GameObject textObject = GameObject.Find("HeadshotText").gameObject;
+		GameObject textObject = GameObject.Find("HeadshotText");
         textObject.renderer.material.color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
 
         objectiveText = GameObject.Find("ObjectiveText");	//get reference to the objective text
@@ -266,7 +266,7 @@ public class FPS : MonoBehaviour {
         LoadingBackground = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/Loading", typeof(GameObject)));
         LoadingBackground.SetActive(false);
 
-        scope = GameObject.Find("ScopeChild").gameObject;
+        scope = GameObject.Find("ScopeChild");
         scope.SetActive(false);
         selectedCrosshair = crosshair;
         gameTimer = CreateTimer(4);
@@ -717,7 +717,7 @@ public class FPS : MonoBehaviour {
     IEnumerator luncherFire()
     {
         yield return new WaitForSeconds(2f);
-        transform.root.transform.GetComponent<hoMove>().StartMove();
+        transform.root.GetComponent<hoMove>().StartMove();
 	}
     // Update is called once per frame
     void Update()
@@ -834,8 +834,8 @@ public class FPS : MonoBehaviour {
 							
 							if(!scope.activeSelf)
 							{
-								GameObject effectInstance = (GameObject)Instantiate(prefab_muzzle, nosel.transform.position, nosel.transform.rotation);
-								 Destroy(effectInstance.gameObject, 1.5f);
+								GameObject effectInstance = (GameObject)Instantiate(prefab_muzzle, nosel.position, nosel.rotation);
+								 Destroy(effectInstance, 1.5f);
 							}
 							if (Physics.Raycast(ray, out hit, Mathf.Infinity)) {
 								if (hit.collider != null) {
@@ -1013,7 +1013,7 @@ public class FPS : MonoBehaviour {
                                                     pauseButton.SetActive(false);
 
                                                     #region bullet_slow_motion_kill
-                                                    GameObject bullet = (GameObject)Instantiate(prefab_bullet, nosel.transform.position, nosel.transform.rotation);
+                                                    GameObject bullet = (GameObject)Instantiate(prefab_bullet, nosel.position, nosel.rotation);
                                                     bullet.SetActive(true);
                                                     Bullet bulletScript = bullet.GetComponent<Bullet>();
                                                     bulletScript.setTargetObject(hit.collider.gameObject);
@@ -1036,7 +1036,7 @@ public class FPS : MonoBehaviour {
                                                         bulletSpeed = 0;
 
                                                         #region bullet_slow_motion_kill
-                                                        GameObject bullet = (GameObject)Instantiate(prefab_bullet, nosel.transform.position, nosel.transform.rotation);
+                                                        GameObject bullet = (GameObject)Instantiate(prefab_bullet, nosel.position, nosel.rotation);
                                                         bullet.SetActive(true);
                                                         Bullet bulletScript = bullet.GetComponent<Bullet>();
                                                         bulletScript.setTargetObject(hit.collider.gameObject);

@@ -158,7 +158,7 @@ public class GUIcontrol : MonoBehaviour
 		gameObjectiveDialog.SetActive(true);
         
 
-        policeManObjectiveDialog.transform.GetChild(0).transform.GetComponent<TextMesh>().text = policeManObjectiveText[(GameConstants.levelNo - 1)];
+        policeManObjectiveDialog.transform.GetChild(0).GetComponent<TextMesh>().text = policeManObjectiveText[(GameConstants.levelNo - 1)];
         iTween.MoveTo(policeManObjectiveDialog, iTween.Hash("x", -0.4, "islocal", true, "easetype", iTween.EaseType.easeInBack, "time", 1.5f));
         iTween.MoveTo(policeManObjectiveDialog, iTween.Hash("x", -20, "islocal", true, "easetype", iTween.EaseType.easeInElastic, "time", 2f, "delay", 2));
 

@@ -11,7 +11,7 @@ public class LauncherMissile : MonoBehaviour {
 	
 	// Use this for initialization
 	void Awake () {
-		smokeParticles  = (ParticleSystem)Smoke.GetComponent<ParticleSystem>();
+		smokeParticles  = Smoke.GetComponent<ParticleSystem>();
 		smokeParticles.startSpeed=0;
 		Smoke.SetActive(false);
 		
@@ -50,7 +50,7 @@ public class LauncherMissile : MonoBehaviour {
 	
 	private Timer CreateTimer(float delay_)
 	{
-		GameObject timerGo 	= (GameObject)Instantiate(GameObject.Find("Timer").gameObject, Vector3.zero, Quaternion.identity);
+		GameObject timerGo 	= (GameObject)Instantiate(GameObject.Find("Timer"), Vector3.zero, Quaternion.identity);
 		Timer timer = (Timer)timerGo.GetComponent("Timer");
 		timer.SetTimeDuration(delay_);
 		return timer;
