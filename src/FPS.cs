@@ -29,7 +29,6 @@ public class FPS : MonoBehaviour {
     float rotationX, rotationY;
     float minutes;
     int seconds;
-    SpriteRenderer d;
     public bool simpleKill = false;
     public Transform nosel;
     private Transform p;
@@ -281,7 +280,6 @@ public class FPS : MonoBehaviour {
 
         animation.Stop();
         Utils.makeMultiresObject(objectiveText.transform);
-        float posX = objectiveText.transform.localPosition.y;
         objectiveText.GetComponent<TextMesh>().text = GameConstants.currentObjectiveText;
         ObjectiveDisplayCompleted();
        StartGameNowEvent(1);
@@ -348,7 +346,6 @@ public class FPS : MonoBehaviour {
 
         int m1 = mm * 60;
         int f1 = (ss - seconds);
-        int t1 = m1 + f1;
 
         int l1m1Allocated = LevelSelection.timeMinutes[GameConstants.levelNo-1] * 60 + LevelSelection.timeSeconds[GameConstants.levelNo-1];
         Debug.Log("1SecondtoKill: " + secondsTokill);
@@ -372,7 +369,6 @@ public class FPS : MonoBehaviour {
 	public void MissionFailed()
 	{
 		gameTimer.pause ();
-        GameObject time_live = GameObject.Find("Time_text");
 		GameConstants.currentObjectivePrice = 0;
 		GameConstants.isGameOver = true;
         transform.animation.Stop();
@@ -841,7 +837,6 @@ public class FPS : MonoBehaviour {
 								if (hit.collider != null) {
 									
 									GameObject effectInstance = null;
-									Enemy enemyHit = null;
                                     if (hit.collider.tag == "Dirt")
                                     {
                                         effectInstance = (GameObject)GameObject.Instantiate(Resources.Load("3D/BulletImpacts/Resources/effects/impactDirt"), hit.point, Quaternion.Euler(hit.normal));
@@ -1183,7 +1178,6 @@ public class FPS : MonoBehaviour {
 	public Enemy enemyScript3;
 	int checkcurrentKills;
 	bool called,calledPoliceDeath;
-	int aa;
     private float maxOffsetX = 0;
     private float maxOffsetY = 0;
     private void OnTouchMoved(Vector2 touch)

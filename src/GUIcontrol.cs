@@ -70,11 +70,6 @@ public class GUIcontrol : MonoBehaviour
                                     };
     private String smallJeepObjTxt ="Go To Crime Scene";
     private String smallManObjTxt="Find Criminals";
-    public GUIcontrol()
-    {
-		
-    }
-
     private void Start()
 	{
         lightPole = GameObject.FindGameObjectsWithTag("LightPole");

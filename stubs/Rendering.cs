@@ -29,7 +29,6 @@ namespace UnityEngine
     }
 
     public class MeshRenderer : Renderer { }
-    public class SpriteRenderer : Renderer { }
 
     public class TextMesh : Component
     {
