@@ -344,16 +344,16 @@ public class FPS : MonoBehaviour {
         Debug.Log("2Minutes: " + mm);
         if ((minutesTokill + secondsTokill) <= 0) return false;
 
-        int m1 = mm * 60;
-        int f1 = (ss - seconds);
+        int minutesLeftInSeconds = mm * 60;
+        int secondsLeft = (ss - seconds);
 
-        int l1m1Allocated = LevelSelection.timeMinutes[GameConstants.levelNo-1] * 60 + LevelSelection.timeSeconds[GameConstants.levelNo-1];
+        int allocatedTime = LevelSelection.timeMinutes[GameConstants.levelNo-1] * 60 + LevelSelection.timeSeconds[GameConstants.levelNo-1];
         Debug.Log("1SecondtoKill: " + secondsTokill);
         Debug.Log("1MinutestoKill: " + minutesTokill);
-        int m2 = minutesTokill * 60 + secondsTokill;
-        Debug.Log("final time: " + m2);
+        int timeToKill = minutesTokill * 60 + secondsTokill;
+        Debug.Log("final time: " + timeToKill);
 
-        if ((l1m1Allocated - m2) > (m1 + f1))
+        if ((allocatedTime - timeToKill) > (minutesLeftInSeconds + secondsLeft))
             return true;
         else
             return false;
@@ -893,13 +893,13 @@ public class FPS : MonoBehaviour {
                                     if (hit.collider.tag == "Plane")
                                     {
                                         Debug.Log("jeep Blast");
-                                        JetF16 jscript = hit.collider.GetComponent<JetF16>();
+                                        JetF16 jet = hit.collider.GetComponent<JetF16>();
 
-                                        if (jscript.DoDamage())
+                                        if (jet.DoDamage())
                                         {
-                                            GameObject ioo = (GameObject)Instantiate(Detonators[1], hit.point, hit.transform.rotation);
-                                            ioo.GetComponent<DetonatorForce>().power = 2400;
-                                            ioo.GetComponent<DetonatorForce>().radius = 15;
+                                            GameObject detonator = (GameObject)Instantiate(Detonators[1], hit.point, hit.transform.rotation);
+                                            detonator.GetComponent<DetonatorForce>().power = 2400;
+                                            detonator.GetComponent<DetonatorForce>().radius = 15;
                                             if (null != blast)
                                             {
                                                 blast.transform.GetComponent<AudioSource>().Play();
@@ -909,14 +909,14 @@ public class FPS : MonoBehaviour {
                                     }
                                     else if (hit.collider.tag == "Barrel")
                                     {
-                                        OilTank bscript = hit.collider.GetComponent<OilTank>();
+                                        OilTank barrel = hit.collider.GetComponent<OilTank>();
 
 
-                                        if (bscript.DoDamage())
+                                        if (barrel.DoDamage())
                                         {
-                                            GameObject uot = (GameObject)Instantiate(Detonators[0], hit.point, hit.transform.rotation);
-                                            uot.GetComponent<DetonatorForce>().power = 2100;
-                                            uot.GetComponent<DetonatorForce>().radius = 10;
+                                            GameObject detonator = (GameObject)Instantiate(Detonators[0], hit.point, hit.transform.rotation);
+                                            detonator.GetComponent<DetonatorForce>().power = 2100;
+                                            detonator.GetComponent<DetonatorForce>().radius = 10;
                                             if (null != blast)
                                             {
                                                 blast.transform.GetComponent<AudioSource>().Play();

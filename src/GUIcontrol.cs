@@ -55,7 +55,7 @@ public class GUIcontrol : MonoBehaviour
                                     "Reach to Firing Point \nand kill 25 Gangster",
                                     "Go Enter into Terrorist\n Area and kill 25 Terrorists"
                                     };
-    private String[] policeJeepObjectText2={
+    private String[] policeJeepObjectiveText={
                                     "Go Reach to crime scene \t\nand find all the Criminals ",
                                     "Go Reach to crime scene \t\nand find all the Thieves",
                                     "Go Reach to crime scene \t\nand Search Bad Guys",

@@ -124,11 +124,11 @@ public class JoyStick : MonoBehaviour {
 		
 		Ray touchRay= _camera.ScreenPointToRay(touch);
 		
-		float hit;
+		float distance;
 	
-		plane.Raycast(touchRay, out hit);
+		plane.Raycast(touchRay, out distance);
 		
-		v3Offset= this.transform.position - touchRay.GetPoint(hit);
+		v3Offset= this.transform.position - touchRay.GetPoint(distance);
 		
 		
 	}
@@ -138,11 +138,11 @@ public class JoyStick : MonoBehaviour {
 		
 		Ray touchRay= _camera.ScreenPointToRay(touch);
 		
-		float hit;
+		float distance;
 		
-		plane.Raycast(touchRay, out hit);
+		plane.Raycast(touchRay, out distance);
 		
-		Vector3 v3Pos = touchRay.GetPoint(hit);
+		Vector3 v3Pos = touchRay.GetPoint(distance);
 	
 		Vector3 dragPosition = v3Pos+v3Offset;
 	

@@ -146,10 +146,10 @@ public class JoyStickCharacter : MonoBehaviour {
 	public bool CheckRaycasting()
 	{
 		
-			 Vector3 forward = new Vector3(transform.position.x-5, transform.position.y+2, transform.position.z);
-		     Debug.DrawRay(forward, transform.forward * 6, Color.red);
+			 Vector3 origin = new Vector3(transform.position.x-5, transform.position.y+2, transform.position.z);
+		     Debug.DrawRay(origin, transform.forward * 6, Color.red);
 			
-			if (Physics.Raycast(forward, transform.TransformDirection(Vector3.forward),out hit, 6)) 
+			if (Physics.Raycast(origin, transform.TransformDirection(Vector3.forward),out hit, 6)) 
 			{
 	         if(hit.transform.tag=="Hurdle" || hit.transform.tag=="trafficCars")
 				return true;

@@ -23,13 +23,13 @@ public class LoadingScript : MonoBehaviour {
 	float time = 1f;
 	Transform child = this.transform.GetChild(blockNum);
 	
-	Hashtable ht1 = new Hashtable();
-	ht1.Add("x",1.4);
-	ht1.Add("y",1.4);
-	ht1.Add("time",time);
-	ht1.Add("easetype",iTween.EaseType.easeInOutBack);
+	Hashtable scaleUp = new Hashtable();
+	scaleUp.Add("x",1.4);
+	scaleUp.Add("y",1.4);
+	scaleUp.Add("time",time);
+	scaleUp.Add("easetype",iTween.EaseType.easeInOutBack);
 	
-	iTween.ScaleTo(child.gameObject, ht1 );
+	iTween.ScaleTo(child.gameObject, scaleUp );
 	iTween.ScaleTo(child.gameObject, iTween.Hash("x" , 1f , "y", 1f , "time" , time ,"delay",time/2 , "easetype" , iTween.EaseType.easeInOutBack ));
 	
 	print("Block Num = " + blockNum );
