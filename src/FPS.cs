@@ -443,7 +443,7 @@ public class FPS : MonoBehaviour {
     {
 
         GameConstants.isFireEnabled = e;
-        if (GameConstants.SelectedWeaponName != "zoomButtonRect" && isZoom)
+        if (GameConstants.SelectedWeaponName != "M16" && isZoom)
         {
             scope.SetActive(true);
             selectedCrosshair = crosshair2;
